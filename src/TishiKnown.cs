@@ -1,0 +1,14 @@
+/*
+ * A click closes the parent panel, unlocks UI buttons through SceneController and calls
+ * ApplicationModel.RestorePerfab.
+ */
+using UnityEngine;
+
+public class TishiKnown : MonoBehaviour, IInputBehavior {
+    public void OnClick()
+    {
+        transform.parent.gameObject.SetActive(false);
+        SceneController.instance.LockUIBtn = false;
+        ApplicationModel.RestorePerfab();
+    }
+}
