@@ -42,6 +42,15 @@ public abstract class GameTest : IDisposable
         return string.Join("\n", lines.Select(Program.Do));
     }
 
+    /// <summary>Taps the step buttons: L hops one brick, R two, each followed by the hop's time.</summary>
+    protected void Hop(string hops)
+    {
+        foreach (char hop in hops)
+        {
+            Do(hop == 'L' ? "click Left" : "click Right", "wait 0.6");
+        }
+    }
+
     protected SceneController Game
     {
         get { return SceneController.instance; }

@@ -19,6 +19,6 @@ public class HomeTests : GameTest
 
         Assert.Equal("Game", Engine.SceneName);
         Assert.Equal(1, Game.level.level);
-        Assert.Equal(7, ApplicationModel.levels.Find(l => l.level == 1).bricks.Count);
+        Assert.Equal(16, ApplicationModel.levels.Find(l => l.level == 1).bricks.Count);
     }
 }

@@ -17,7 +17,7 @@ public class QRCodeDecodeController : MonoBehaviour
 
     public bool IsWorking { get { return working; } }
 
-    // Host side: what the camera sees.
+    // Host side: what the camera sees, until it has been read once (then the code is taken away).
     public void ShowPicture(Texture2D tex)
     {
         picture = tex;
@@ -33,6 +33,7 @@ public class QRCodeDecodeController : MonoBehaviour
         if (text != null)
         {
             found = true;
+            picture = null;
             onQRScanFinished?.Invoke(text);
         }
     }
