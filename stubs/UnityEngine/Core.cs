@@ -19,7 +19,6 @@ namespace UnityEngine
             return an || bn ? an && bn : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object o) => o is Object x ? ReferenceEquals(this, x) : o == null && destroyed;
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => destroyed ? "null" : name + " (" + GetType().FullName + ")";
@@ -292,7 +291,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopAllCoroutines() => Engine.StopAll(this);
         public static void print(object message) => Debug.Log(message);
     }
 

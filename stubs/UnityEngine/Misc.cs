@@ -153,8 +153,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Data[key] = "i" + value.ToString(CultureInfo.InvariantCulture);
         public static void SetFloat(string key, float value) => Data[key] = "f" + value.ToString("R", CultureInfo.InvariantCulture);
         public static void SetString(string key, string value) => Data[key] = "s" + value;
-        public static bool HasKey(string key) => Data.ContainsKey(key);
-        public static void DeleteAll() => Data.Clear();
         public static void Save() => File.WriteAllLines(path, Data.Select(p => Escape(p.Key) + "\t" + Escape(p.Value)));
 
         static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
@@ -210,14 +208,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) => Engine.pendingScene = sceneName;
-        public static Scene GetActiveScene() => new Scene { name = Engine.SceneName };
     }
 }

@@ -47,7 +47,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         internal override Vector2 Half => size / 2;
     }
 
@@ -55,7 +55,7 @@ namespace UnityEngine
     {
         public Rigidbody2D connectedBody;
         public Vector2 connectedAnchor;
-        public float frequency = 1.5f, dampingRatio = 0.5f, distance;
+        public float frequency = 1.5f, dampingRatio = 0.5f;
     }
 
     public class Collision2D
@@ -63,14 +63,11 @@ namespace UnityEngine
         internal Collision2D(Collider2D other) => collider = other;
         public Collider2D collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
         public Transform transform => collider?.transform;
     }
 
@@ -87,7 +84,7 @@ namespace UnityEngine
             {
                 Vector2 d = origin - c.Center, h = c.Half;
                 return Mathf.Abs(d.x) <= h.x && Mathf.Abs(d.y) <= h.y;
-            }).Select(c => new RaycastHit2D { collider = c, point = origin }).ToArray();
+            }).Select(c => new RaycastHit2D { collider = c }).ToArray();
         }
 
         internal static void Step()
