@@ -59,7 +59,6 @@ public class SceneTests : GameTest
         ApplicationModel.RestorePerfab();
 
         Engine.Reset();
-        ApplicationModel.Load();
         Program.Start(url);
 
         Assert.Contains("yuanbao 4, tongqian 9, character Boy, unlocked level 2, level 2", Do("show"));

@@ -1,4 +1,3 @@
-using System.Net.Http;
 using GoogleMobileAds;
 using UnityEngine;
 using Xunit;
@@ -31,7 +30,7 @@ public class SuccessTests : GameTest
         Assert.Equal(2, ApplicationModel.unlockedLevel);
         Assert.Equal(time, ApplicationModel.levels[0].BestTimeGlobal, 3);
         Assert.Contains("\"BestTimeGlobal\":" + time.ToString(System.Globalization.CultureInfo.InvariantCulture),
-            new HttpClient().GetStringAsync(url + "/levels/1").Result);
+            new WWW(url + "/levels/1").text);
         Assert.False(Find("Player").activeSelf);
     }
 
