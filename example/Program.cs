@@ -13,7 +13,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    public const string Help = "commands: click NAME | wait SECONDS | show | where NAME | qr TEXT | drag FROM TO | ad watch|close | share PLATFORM|cancel | load SCENE | quit";
+    public const string Help = "commands: click NAME | wait SECONDS | show | where NAME | qr TEXT | drag FROM TO | ad watch|close|fail | share PLATFORM|cancel | load SCENE | quit";
 
     public static void Main(string[] args)
     {
@@ -149,7 +149,7 @@ public static class Program
         }
         if (RewardBasedVideoAd.Instance.IsPlaying)
         {
-            text.Append("\n  a video ad is playing (ad watch | ad close)");
+            text.Append("\n  a video ad is playing (ad watch | ad close | ad fail)");
         }
         foreach (ShareSDK sdk in Engine.Objects.Select(o => o.GetComponent<ShareSDK>()).Where(s => s != null && s.Pending != null))
         {
@@ -209,12 +209,16 @@ public static class Program
         {
             RewardBasedVideoAd.Instance.Close();
         }
+        else if (answer == "fail")
+        {
+            RewardBasedVideoAd.Instance.Fail("no fill");
+        }
         else
         {
-            return "ad watch | ad close";
+            return "ad watch | ad close | ad fail";
         }
         Engine.Frame();
-        return "video ad " + (answer == "watch" ? "watched to the end" : "closed early");
+        return "video ad: " + answer;
     }
 
     static string Share(string answer)

@@ -56,7 +56,10 @@ public class DeathTests : GameTest
     public void ReviveByVideoAdOnlyWhenWatchedToTheEnd()
     {
         DieOnFirstBrick();
-        Do("click Revive", "click SeeAd", "ad close", "wait 0.1");
+        Do("click Revive", "click SeeAd", "ad fail", "wait 0.1");
+        Assert.Contains("Info: 你需要1个元宝或者观看一个视频", Do("show"));
+        Assert.True(Game.isDead);
+        Do("click SeeAd", "ad close", "wait 0.1");
         Assert.Contains("Info: 没看完视频不给复活", Do("show"));
         Assert.Equal(Color.red, Find("Info").GetComponent<TextMesh>().color);
         Assert.True(Game.isDead);

@@ -104,31 +104,17 @@ public class GameServer
 
     (int, JObject) PostBest(HttpListenerRequest req)
     {
-        int n;
-        float time;
-        string user;
+        JObject o;
         try
         {
-            JObject o = JObject.Parse(new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd());
-            JToken lv = o["level"], tm = o["time"], un = o["userName"];
-            if (lv?.Type != JTokenType.Integer || (tm?.Type != JTokenType.Float && tm?.Type != JTokenType.Integer)
-                || (un != null && un.Type != JTokenType.String && un.Type != JTokenType.Null))
-            {
-                return (400, Reply(1, null, "bad request"));
-            }
-            n = (int)lv;
-            time = (float)tm;
-            user = (string)un ?? "";
+            o = JObject.Parse(new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd());
         }
-        catch (Exception e) when (e is JsonException || e is OverflowException)
+        catch (JsonException)
         {
             return (400, Reply(1, null, "bad request"));
         }
-        if (float.IsNaN(time) || float.IsInfinity(time) || time < 0)
-        {
-            return (400, Reply(1, null, "bad request"));
-        }
-        if (Find(n) == null)
+        int n = (int?)o["level"] ?? 0;
+        if (Find(n) == null || o["time"] == null)
         {
             return (400, Reply(1, null, "no such level"));
         }
@@ -136,7 +122,7 @@ public class GameServer
         {
             posts[n] = list = new List<(float time, string user)>();
         }
-        list.Add((time, user));
+        list.Add(((float)o["time"], (string)o["userName"] ?? ""));
         (float time, string user) best = Best(n).Value;
         return (200, Reply(0, new JObject { ["level"] = n, ["BestTimeGlobal"] = best.time,
             ["bestTimeGlobalUserName"] = best.user, ["bestTimeGlobalDevice"] = "" }, "ok"));
