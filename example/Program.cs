@@ -19,6 +19,10 @@ public static class Program
     {
         PlayerPrefs.Path = args.Length > 1 ? args[1] : "playerprefs.txt";
         Start(args.Length > 0 ? args[0] : "http://127.0.0.1:8080");
+        if (ApplicationModel.levels.Count == 0)
+        {
+            Console.WriteLine("no levels came from " + Scenes.ServerUrl + ": start the server stand-in first");
+        }
         Console.WriteLine(Help);
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
