@@ -16,7 +16,6 @@ public class NetwrokController : MonoBehaviour
     /// <summary>
     /// 服务器地址, set in the scene (no address is written in code).
     /// </summary>
-    [SerializeField]
     public string serverUrl;
 
     /// <summary>

@@ -124,7 +124,7 @@ namespace UnityEngine
     // States are added by the host; a state that has run its length goes back to entryState through a 0.1 s transition.
     public class Animator : Behaviour
     {
-        public string entryState = "Entry", lastTrigger;
+        public string entryState = "Entry";
         Dictionary<string, float> states = new Dictionary<string, float>();
         string current;
         float timer, transition = -1;
@@ -134,7 +134,6 @@ namespace UnityEngine
 
         public void SetTrigger(string name)
         {
-            lastTrigger = name;
             if (!states.ContainsKey(name)) return;
             current = name;
             timer = 0;
