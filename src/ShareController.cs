@@ -1,7 +1,8 @@
 /*
  * Builds a social share of the current run and opens the ShareSDK platform picker. The first
  * instance is kept across scene loads. Start takes the ShareSDK component on the same object and
- * routes its results to ShareResultHandler, which logs them and hands them on to SceneController. DoShare reads the step count,
+ * routes its results to ShareResultHandler, which logs them and hands them on to
+ * SceneController. DoShare reads the step count,
  * beat fraction and dead flag from SceneController and the character from ApplicationModel. It
  * then picks a name and picture for "Boy" or "Girl", formats the text and title, and sends a
  * webpage share.
