@@ -67,9 +67,10 @@ public class QRCodeDecodeController : MonoBehaviour
             }
         }
         LuminanceSource source = new RGBLuminanceSource(raw, w, h, RGBLuminanceSource.BitmapFormat.RGBA32);
-        Result result = new QRCodeReader().decode(new BinaryBitmap(new HybridBinarizer(source)),
-            new Dictionary<DecodeHintType, object> { [DecodeHintType.TRY_HARDER] = true });
-        return result?.Text;
+        BarcodeReaderGeneric reader = new BarcodeReaderGeneric { AutoRotate = true };
+        reader.Options.TryHarder = true;
+        reader.Options.PossibleFormats = new List<BarcodeFormat> { BarcodeFormat.QR_CODE };
+        return reader.Decode(source)?.Text;
     }
 
     // Host side: a QR picture of the text, 256x256 (larger if the text needs it) with a quiet zone.
