@@ -12,8 +12,24 @@ public static class ApplicationModel
     public static Level currentLevel;
     public static AdInfo adInfo = new AdInfo();
 
-    public static int Yuanbao;
-    public static int Tongqian;
+    static int yuanbao;
+    static int tongqian;
+
+    /// <summary>
+    /// The bags: stored as soon as they are set.
+    /// </summary>
+    public static int Yuanbao
+    {
+        get { return yuanbao; }
+        set { yuanbao = value; PlayerPrefs.SetInt("Yuanbao", value); PlayerPrefs.Save(); }
+    }
+
+    public static int Tongqian
+    {
+        get { return tongqian; }
+        set { tongqian = value; PlayerPrefs.SetInt("Tongqian", value); PlayerPrefs.Save(); }
+    }
+
     public static string currentCharacter = "Girl";
     public static string userName = "player";
     public static int unlockedLevel = 1;

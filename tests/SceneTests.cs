@@ -51,19 +51,18 @@ public class SceneTests : GameTest
     public void FiguresAreKeptBetweenStarts()
     {
         Do("click StartBtn", "click ChangeBtn", "click SelectBoy", "wait 1");
-        ApplicationModel.Yuanbao = 4;
-        ApplicationModel.Tongqian = 9;
         ApplicationModel.RequireToShowTip("glass");
-        ApplicationModel.unlockedLevel = 2;
-        ApplicationModel.levels[0].BestStep = 6;
-        ApplicationModel.RestorePerfab();
+        Do("click StartBtn");
+        Hop("RRRRRRRL");
+        Do("wait 5");
+        int bestStep = ApplicationModel.levels[0].BestStep;
 
         Engine.Reset();
         Program.Start(url);
 
-        Assert.Contains("yuanbao 4, tongqian 9, character Boy, unlocked level 2, level 2", Do("show"));
+        Assert.Contains("yuanbao 3, tongqian 2, character Boy, unlocked level 2, level 2", Do("show"));
         Assert.False(ApplicationModel.RequireToShowTip("glass"));
-        Assert.Equal(6, ApplicationModel.levels[0].BestStep);
+        Assert.Equal(bestStep, ApplicationModel.levels[0].BestStep);
         Do("click StartBtn");
         Assert.True(Find("Boy").activeSelf);
     }
