@@ -85,8 +85,8 @@ public class Drag2d : MonoBehaviour {
             //if hit something
             if (hits.Length!=0 )
             {
-                // Every brick under the point is cloned, and currentObj and the joint end up on
-                // the last brick in the hit array.
+                // Only the first brick under the point is cloned; currentObj and the joint go to
+                // its copy.
                 foreach(var hit in hits)
                 {
                     if(hit.transform.gameObject.CompareTag("brick"))
@@ -118,6 +118,7 @@ public class Drag2d : MonoBehaviour {
                         dragger.enabled = true;
 
                         isDragging = true;
+                        break;
                     }
                 }
             }
@@ -167,6 +168,7 @@ public class Drag2d : MonoBehaviour {
                         dragger.enabled = true;
 
                         isDragging = true;
+                        break;
                     }
                 }
             }
@@ -231,11 +233,15 @@ public class Drag2d : MonoBehaviour {
         }
 
         // While a copy is held over a slot, it is drawn at a fixed scale of 0.8 on every axis,
-        // whatever its original size.
+        // whatever its original size; held elsewhere it has its own scale.
         if (isDragging&&aimed!=null&&currentObj!=null)
         {
             currentObj.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 
+        }
+        else if (isDragging&&currentObj!=null)
+        {
+            currentObj.transform.localScale = oldScaleOfCurrentObj;
         }
 	}
 }

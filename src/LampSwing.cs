@@ -18,7 +18,7 @@ public class LampSwing : MonoBehaviour
             Debug.Log("add Force");            
             Rigidbody2D rigidbody = GetComponent<Rigidbody2D>();
             // A single sideways impulse of 100 starts the swing; physics carries it from there.
-            rigidbody.AddForce(new Vector2(100,0));
+            rigidbody.AddForce(new Vector2(100,0), ForceMode2D.Impulse);
             isForceAdded = true;
         }
     }

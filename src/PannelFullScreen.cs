@@ -13,8 +13,8 @@ public class PannelFullScreen : MonoBehaviour {
 
 	void Start () {
         panelRectTransform = GetComponent<RectTransform>();
-        panelRectTransform.anchorMin = new Vector2(1,0);
-        panelRectTransform.anchorMax = new Vector2(0,1);
+        panelRectTransform.anchorMin = new Vector2(0,0);
+        panelRectTransform.anchorMax = new Vector2(1,1);
         panelRectTransform.pivot = new Vector2(0.5f,0.5f);
     }
 	

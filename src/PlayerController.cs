@@ -107,7 +107,7 @@ public class PlayerController : MonoBehaviour
 
     public bool ShowInfo(string childName)
     {
-        GameObject go = transform.Find(childName).gameObject; //获取子节点对象
+        GameObject go = transform.Find(childName)?.gameObject; //获取子节点对象
 
         if (go != null)
         {
@@ -124,7 +124,7 @@ public class PlayerController : MonoBehaviour
 
         Debug.Log("change characterTo :" + to);
 
-        GameObject go = transform.Find(to).gameObject; //获取子节点对象
+        GameObject go = transform.Find(to)?.gameObject; //获取子节点对象
 
         Debug.Log("target child is: " + go);
 

@@ -18,11 +18,15 @@ public class ShareController : MonoBehaviour{
 
     private void Awake()
     {
-        DontDestroyOnLoad(gameObject);
-        // Every copy calls DontDestroyOnLoad, but only the first Awake claims instance.
+        // Only the first copy is kept across scene loads; a later one is destroyed.
         if (instance == null)
         {
             instance = this;
+            DontDestroyOnLoad(gameObject);
+        }
+        else
+        {
+            Destroy(gameObject);
         }
     }
 

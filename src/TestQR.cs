@@ -14,7 +14,7 @@ public class TestQR : MonoBehaviour
     IEnumerator GetSceneAndLoadLevel(string url)
     {
         // The scanned QR text is used directly as the request URL.
-        WWW www = new WWW(url);
+        using WWW www = new WWW(url);
 
         yield return www;
 

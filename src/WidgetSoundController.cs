@@ -54,11 +54,11 @@ public class WidgetSoundController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Loops the money-collection clip for two seconds and then leaves the source idle.
+    /// Loops the revive clip for two seconds and then leaves the source idle.
     /// </summary>
     public void PlayReviveSound()
     {
-        audioSource.clip = moneyCollection;
+        audioSource.clip = reviveSound;
         audioSource.Play();
 
         audioSource.loop = true;

@@ -29,6 +29,17 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
+    public void StoredCharacterWithoutItsChildLeavesTheSceneCharacter()
+    {
+        ApplicationModel.currentCharacter = "Robot";
+        Do("click StartBtn");
+        Assert.True(Find(Game.GetCurrentCharacterName()).activeSelf);
+        Assert.False(Game.GetPlayer().GetComponent<PlayerController>().ChangeCharacterTo("Robot"));
+        Hop("L");
+        Assert.Equal(1, Game.GetStep());
+    }
+
+    [Fact]
     public void BrickTutorialPausesOnceEverAndItsButtonClosesThePanel()
     {
         ApplicationModel.currentLevel = ApplicationModel.levels[1];

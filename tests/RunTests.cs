@@ -11,6 +11,8 @@ public class RunTests : GameTest
         Do("click StartBtn");
         Assert.Contains("LevelDesc: 第1关 / 全网最好成绩为: 0秒", Do("show"));
         Assert.False(AdConttoler.instance.isBannerShowing());
+        RectTransform panel = Find("Panel").GetComponent<RectTransform>();
+        Assert.True(panel.anchorMin == Vector2.zero && panel.anchorMax == new Vector2(1, 1));
         Vector3 flyOut = Find("FlyOutTop").transform.position;
         float fill = Find("Fill").GetComponent<Image>().fillAmount;
 
@@ -86,8 +88,9 @@ public class RunTests : GameTest
         Do("wait 22");
         Assert.Equal(2, System.Linq.Enumerable.Count(Engine.Objects, o => o.name == "Cloud(Clone)"));
 
-        Hop("RRR");
-        Assert.True(Find("Lamp").GetComponent<Rigidbody2D>().velocity.x != 0);
+        Hop("R");
+        Assert.True(Find("Lamp").transform.position.x > 17);
+        Hop("RR");
         Hop("RRRR");
         Assert.True(Game.unhookCamera);
         Assert.True(Camera.main.transform.position.x < Game.GetPlayer().transform.position.x + 4);

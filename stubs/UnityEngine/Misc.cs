@@ -174,12 +174,13 @@ namespace UnityEngine
     }
 
     // Synchronous: the request is made in the constructor.
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
         public bool isDone { get; }
         public string text { get; } = "";
         public string error { get; }
+        public void Dispose() { } // the response is read and closed in the constructor
 
         public WWW(string url) : this(url, null) { }
         public WWW(string url, byte[] postData)

@@ -7,6 +7,7 @@ namespace UnityEngine
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
     public enum CollisionDetectionMode2D { Discrete, Continuous }
     public enum RigidbodySleepMode2D { NeverSleep, StartAwake, StartAsleep }
+    public enum ForceMode2D { Force, Impulse }
 
     public class Rigidbody2D : Component
     {
@@ -21,7 +22,8 @@ namespace UnityEngine
             get => bodyType == RigidbodyType2D.Kinematic;
             set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic;
         }
-        public void AddForce(Vector2 force) => velocity += force / mass * Time.fixedDeltaTime;
+        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
+            velocity += force / mass * (mode == ForceMode2D.Impulse ? 1 : Time.fixedDeltaTime);
         internal bool Dynamic => simulated && bodyType == RigidbodyType2D.Dynamic;
     }
 
