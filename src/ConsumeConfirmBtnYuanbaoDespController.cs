@@ -7,7 +7,7 @@ public class ConsumeConfirmBtnYuanbaoDespController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         meshRenderer = GetComponent<MeshRenderer>();
-        meshRenderer.sortingLayerName = "veryForground"; ;
+        meshRenderer.sortingLayerName = "veryForground";
 		meshRenderer.sortingOrder = 2010;
         textMesh = GetComponent<TextMesh>();
 	}

@@ -26,7 +26,6 @@ public class DecodeByStaticPic : MonoBehaviour
     /// </summary>
     public void Decode()
     {
-        string _content = QRCodeDecodeController.DecodeByStaticPic(targetTex);
-        resultText.text =  _content;
+        resultText.text = QRCodeDecodeController.DecodeByStaticPic(targetTex);
     }
 }

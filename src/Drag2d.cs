@@ -96,7 +96,7 @@ public class Drag2d : MonoBehaviour {
 
                         // The original brick stays where it is and only the copy moves; the new
                         // tag keeps the copy from being picked up again as a brick.
-                        GameObject thisClone =(GameObject) Instantiate(hit.transform.gameObject, hit.transform.position, Quaternion.identity);
+                        GameObject thisClone = Instantiate(hit.transform.gameObject, hit.transform.position, Quaternion.identity);
                         thisClone.tag = "clone";
                         Rigidbody2D cloneRigidbody2D = thisClone.AddComponent<Rigidbody2D>();
                         cloneRigidbody2D.bodyType = RigidbodyType2D.Dynamic;
@@ -149,7 +149,7 @@ public class Drag2d : MonoBehaviour {
                         Debug.Log(hit.transform.gameObject.tag);
                         Debug.Log(hit.transform.GetComponent<Rigidbody2D>());
 
-                        GameObject thisClone = (GameObject)Instantiate(hit.transform.gameObject, hit.transform.position, Quaternion.identity);
+                        GameObject thisClone = Instantiate(hit.transform.gameObject, hit.transform.position, Quaternion.identity);
                         thisClone.tag = "clone";
                         Rigidbody2D cloneRigidbody2D = thisClone.AddComponent<Rigidbody2D>();
                         cloneRigidbody2D.bodyType = RigidbodyType2D.Dynamic;

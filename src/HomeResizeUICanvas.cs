@@ -17,7 +17,7 @@ public class HomeResizeUICanvas : MonoBehaviour
 
         CanvasScaler cs = GetComponent<CanvasScaler>();
         float sca_w = ca_width/DEPEND_W;
-        float sca_h = (float)ca_height/(float)DEPEND_H;
+        float sca_h = (float)ca_height/DEPEND_H;
 
         // Taking the smaller ratio keeps the whole 1920x1080 layout on screen; for 1280x1080,
         // width gives 0.667 and height 1.0, so 0.667 is used.

@@ -62,10 +62,7 @@ public class InfoInReviveBoxController : MonoBehaviour
     void rewardCloseEarly()
     {
         
-        string strContent = string.Empty;
-
-        strContent = ("没看完视频不给复活，哼！ ( ´◔ ‸◔`)");
-        textMesh.text = strContent;
+        textMesh.text = "没看完视频不给复活，哼！ ( ´◔ ‸◔`)";
     
         //抖动效果
         StartCoroutine(shake());
@@ -74,11 +71,9 @@ public class InfoInReviveBoxController : MonoBehaviour
     }
     private void OnBecameVisible() {
         
-        string strContent = string.Empty;
         // The prompt text is rebuilt each time the box becomes visible, so the cost shown follows
         // the current revive price.
-        strContent = strContent = "你需要"+SceneController.instance.GetReviveCostYuanbao().ToString()+"个元宝或者观看一个视频\n"+"就可以获得一次复活的机会";
-        textMesh.text = strContent;
+        textMesh.text = "你需要"+SceneController.instance.GetReviveCostYuanbao().ToString()+"个元宝或者观看一个视频\n"+"就可以获得一次复活的机会";
 
     }
 

@@ -401,15 +401,15 @@ public class PlayerController : MonoBehaviour
 
         float elapsedTime = 0;
         float g = 10;
-        float XSpeed = (float)(shotSpeed * Mathf.Cos(angle / 180f * Mathf.PI));//角度制转弧度制 
-        float YSpeed = (float)(shotSpeed * Mathf.Sin(angle / 180f * Mathf.PI));//角度制转弧度制
+        float XSpeed = shotSpeed * Mathf.Cos(angle / 180f * Mathf.PI);//角度制转弧度制 
+        float YSpeed = shotSpeed * Mathf.Sin(angle / 180f * Mathf.PI);//角度制转弧度制
 
         while (elapsedTime < time)
         {
             elapsedTime += Time.deltaTime;
 
             float newX = transform.position.x + XSpeed * Time.deltaTime;
-            float newY = transform.position.y + (YSpeed - g * elapsedTime) * Time.deltaTime; ;
+            float newY = transform.position.y + (YSpeed - g * elapsedTime) * Time.deltaTime;
 
             this.transform.position = new Vector3(newX, newY, this.transform.position.z);
 
@@ -441,7 +441,7 @@ public class PlayerController : MonoBehaviour
 
         GetComponent<BoxCollider2D>().enabled = false;
 
-        StartCoroutine(Parabola((Vector2)transform.position, 10, 60, 1.5f));
+        StartCoroutine(Parabola(transform.position, 10, 60, 1.5f));
 
         StartCoroutine(Dead());
         //dead slowly when character stab plank

@@ -63,8 +63,7 @@ public class ShareController : MonoBehaviour{
         string pictureUrl = "http://cdn.game.example/nnkp/success_girl.png";
         string gameUrl = "http://game.example/game/nnkp";
         string curCharacter = ApplicationModel.currentCharacter;
-        bool isDead = false;
-        isDead = SceneController.instance.isDead;
+        bool isDead = SceneController.instance.isDead;
         // Any other character keeps the defaults set above, so it gets the girl name and success
         // picture even when dead.
         switch (curCharacter)
