@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// State kept for the whole app: the levels and the current one, the ad settings, the bags, the
 /// character, the user name and the brick tutorials seen. Load reads it from PlayerPrefs once (the
-/// first NetwrokController does it); RestorePerfab writes it back.
+/// first NetwrokController does it); StorePrefs writes it back.
 /// </summary>
 public static class ApplicationModel
 {
@@ -77,7 +77,7 @@ public static class ApplicationModel
         return true;
     }
 
-    public static void RestorePerfab()
+    public static void StorePrefs()
     {
         PlayerPrefs.SetInt("Yuanbao", Yuanbao);
         PlayerPrefs.SetInt("Tongqian", Tongqian);
@@ -93,13 +93,13 @@ public static class ApplicationModel
         PlayerPrefs.Save();
     }
 
-    public static void UnloadNextLevel()
+    public static void UnlockNextLevel()
     {
         if (currentLevel.level + 1 > unlockedLevel && levels.Exists(l => l.level == currentLevel.level + 1))
         {
             unlockedLevel = currentLevel.level + 1;
         }
-        RestorePerfab();
+        StorePrefs();
     }
 
     /// <summary>

@@ -52,7 +52,7 @@ public class BrickClearanceController : MonoBehaviour {
         Debug.Log("Best time was :" + ApplicationModel.currentLevel.BestStep);
         SceneController.instance.tryToSetBestTime();
         Debug.Log("Best time is :" + ApplicationModel.currentLevel.BestStep);
-        ApplicationModel.UnloadNextLevel();
+        ApplicationModel.UnlockNextLevel();
         //上报全球最佳
         NetwrokController.instance.updateBestGlobal(ApplicationModel.currentLevel);
         Debug.Log("on exit brick");

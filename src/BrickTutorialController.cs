@@ -31,14 +31,14 @@ public class BrickTutorialController : MonoBehaviour {
     }
 
     /// <summary>
-    /// After the half-second delay it calls RestorePerfab, unpauses the game and hides the tutorial
+    /// After the half-second delay it calls StorePrefs, unpauses the game and hides the tutorial
     /// object.
     /// </summary>
     IEnumerator waitToFadeOut()
     {
         yield return new WaitForSeconds(0.5f);
  
-        ApplicationModel.RestorePerfab();
+        ApplicationModel.StorePrefs();
         SceneController.instance.isPause = false;
         Debug.Log(" we will turn the obj to be inActive tutorial :" + gameObject.activeSelf);
         transform.gameObject.SetActive(false);

@@ -11,7 +11,7 @@ public class ProgressBarController : MonoBehaviour
     float startProgress;
     float avatarStartX;
 
-    float avatarTrialDuration = 480.0f;
+    float avatarTrailLength = 480.0f;
 
     void Start()
     {
@@ -33,7 +33,7 @@ public class ProgressBarController : MonoBehaviour
         fill.fillAmount = startProgress + currentProgress * (1 - startProgress);
 
         // The avatar moves up to 480 UI units from its start as progress goes from 0 to 1.
-        avatar.anchoredPosition = new Vector2(avatarStartX + currentProgress * avatarTrialDuration, avatar.anchoredPosition.y);
+        avatar.anchoredPosition = new Vector2(avatarStartX + currentProgress * avatarTrailLength, avatar.anchoredPosition.y);
     }
 
     void FixedUpdate()

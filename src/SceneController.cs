@@ -173,7 +173,7 @@ public class SceneController : MonoBehaviour
     public void ChangeCharacterTo(Character to)
     {
         player.GetComponent<PlayerController>().ChangeCharacterTo(to.ToString());
-        ApplicationModel.RestorePerfab();
+        ApplicationModel.StorePrefs();
         if (OnCharacterChange != null)
         {
             OnCharacterChange(to.ToString());
@@ -367,7 +367,7 @@ public class SceneController : MonoBehaviour
         {
             level.BestTime = timeEslaped;
         }
-        ApplicationModel.RestorePerfab();
+        ApplicationModel.StorePrefs();
     }
 
     public bool IsNewBest()

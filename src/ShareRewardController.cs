@@ -2,7 +2,7 @@
  * Shows a floating reward message after a successful share. Start caches its components and draws
  * the text on "veryForground" at order 3100. It then subscribes to SceneController.OnShareDone and
  * hides itself, so it waits inactive for the event. On Success the handler reactivates it and runs
- * a coroutine that grants Yuanbao, calls ApplicationModel.RestorePerfab, plays a sound, pulses the
+ * a coroutine that grants Yuanbao, calls ApplicationModel.StorePrefs, plays a sound, pulses the
  * scale for two seconds and hides again.
  */
 using System.Collections;
@@ -39,7 +39,7 @@ public class ShareRewardController : MonoBehaviour {
 		// Random.Range with int bounds excludes the upper bound, so the reward is 1 or 2.
 		int yuanbao = Random.Range(1,3);
 		ApplicationModel.Yuanbao += yuanbao;
-		ApplicationModel.RestorePerfab ();
+		ApplicationModel.StorePrefs ();
 		textMesh.text = "恭喜您捡到"+yuanbao+"个元宝\n(￣３￣)a";
         float eslapedTime = 0;
         audioSource.Play();

@@ -1,6 +1,6 @@
 /*
  * A click closes the parent panel, unlocks UI buttons through SceneController and calls
- * ApplicationModel.RestorePerfab.
+ * ApplicationModel.StorePrefs.
  */
 using UnityEngine;
 
@@ -9,6 +9,6 @@ public class TishiKnown : MonoBehaviour, IInputBehavior {
     {
         transform.parent.gameObject.SetActive(false);
         SceneController.instance.LockUIBtn = false;
-        ApplicationModel.RestorePerfab();
+        ApplicationModel.StorePrefs();
     }
 }
